@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Marker only: the constructor ignores its type argument and keeps nothing.
+/// </summary>
+public sealed class MonoPInvokeCallbackAttribute : Attribute
+{
+    public MonoPInvokeCallbackAttribute(Type type) { }
+}

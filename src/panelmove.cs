@@ -1,0 +1,51 @@
+using UnityEngine;
+using System.Collections;
+
+
+public class panelmove : MonoBehaviour {
+
+	public void next(float pos)
+	{
+		StartCoroutine(goMoveNext(pos));
+	}
+
+	public void Previous(float pos)
+	{
+		StartCoroutine(goMovePrev(pos));
+	}
+	
+	/// <summary>
+	/// Steps left by a tenth of the starting distance every 0.033 s. From x=10 to 0 that is 10
+	/// steps of 1. It does nothing if x is already at or left of the target.
+	/// </summary>
+	IEnumerator goMoveNext(float go)
+	{
+		float speed=Mathf.Abs(transform.position.x-go);
+		while(transform.position.x>go)
+		{
+			transform.position=new Vector3(transform.position.x-speed*0.1f,transform.position.y,transform.position.z);
+			yield return new WaitForSeconds(0.033f);
+		}
+	}
+	
+	/// <summary>
+	/// Mirror of goMoveNext, moving right.
+	/// </summary>
+	IEnumerator goMovePrev(float go)
+	{
+		float speed=Mathf.Abs(transform.position.x-go);
+		while(transform.position.x<go)
+		{
+			transform.position=new Vector3(transform.position.x-(-1*speed)*0.1f,transform.position.y,transform.position.z);
+			yield return new WaitForSeconds(0.033f);
+		}
+	}
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}
