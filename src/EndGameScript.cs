@@ -10,7 +10,8 @@ public class EndGameScript : MonoBehaviour
 
 	void Update()
 	{
-		// Shown only while HBBack holds the bust meter at its 0.99 cap.
-		this.gameObject.SetActive(HBBack.barDisplay == 0.99f);
+		// The text shows only while HBBack holds the bust meter at its 0.99 cap; the object stays
+		// active so that this keeps running.
+		this.GetComponent<GUIText>().enabled = HBBack.barDisplay == 0.99f;
 	}
 }

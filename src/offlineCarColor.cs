@@ -5,8 +5,8 @@ public class offlineCarColor : MonoBehaviour {
 	public static int car=1;
 
 	void Start () {
-		// Falls back to "1,1,1" when no carColor has been saved yet.
-		CarColor.setMeshColor(gameObject,PlayerPrefs.GetString("carColor","1,1,1"),car);
+		// The garage saves each car's colour under "carColor" plus its number; "1,1,1" until one is saved.
+		CarColor.setMeshColor(gameObject,PlayerPrefs.GetString("carColor"+PlayerPrefs.GetInt("car",1),"1,1,1"),car);
 	}
 
 	

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerInfo : MonoBehaviour {
+
+	public UnityEngine.UI.Text nameText;
+}

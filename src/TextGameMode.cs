@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// Marks the Text that announces infections.
+public class TextGameMode : MonoBehaviour {
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class carnum : MonoBehaviour {
+
+	public int mynum;
+}
