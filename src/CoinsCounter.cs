@@ -18,7 +18,7 @@ public class CoinsCounter : MonoBehaviour
 
         if (delay > 0.5f)
         {
-            // Unset keys read as 0, so 40 earned + 100 bought - 30 spent shows 130.
+            // Unset keys read as 0, so 40 earned + 100 bought - 30 spent shows 110.
             text.text = string.Empty + (PlayerPrefs.GetInt("Slevel", 0) + PlayerPrefs.GetInt("PurchasedCoins", 0) - PlayerPrefs.GetInt("coinsSpend", 0));
             delay = 0.0f;
         }

@@ -88,7 +88,9 @@ public static class PhotonNetwork
 	public static void JoinRandomRoom()
 	{
 		inRoom = true;
-		playerList = new PhotonPlayer[] { player };
+		List<PhotonPlayer> list = new List<PhotonPlayer>(playerList);
+		list.Add(player);
+		playerList = list.ToArray();
 	}
 
 	public static void Disconnect()
