@@ -1,4 +1,4 @@
-// Stand-in for the Unibill billing plug-in: the store answers unpaid. Only a test's own call may give a balance or a purchase.
+// Stand-in for the Unibill billing plug-in: the store answers unpaid. Only a test's own call may give a balance.
 using System;
 using System.Collections.Generic;
 
@@ -24,7 +24,6 @@ public static class Unibiller
 	public static event Action<PurchasableItem> onPurchaseDeferred;
 
 	public static Dictionary<string, decimal> balances = new Dictionary<string, decimal>();
-	public static Dictionary<PurchasableItem, int> purchaseCounts = new Dictionary<PurchasableItem, int>();
 	public static List<PurchasableItem> AllNonConsumablePurchasableItems = new List<PurchasableItem>();
 
 	public static void Initialise(object config)
@@ -44,9 +43,5 @@ public static class Unibiller
 		return balances.TryGetValue(name, out b) ? b : 0;
 	}
 
-	public static int GetPurchaseCount(PurchasableItem item)
-	{
-		int n;
-		return purchaseCounts.TryGetValue(item, out n) ? n : 0;
-	}
+	public static int GetPurchaseCount(PurchasableItem item) { return 0; }
 }
