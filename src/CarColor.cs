@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -125,15 +126,14 @@ public class CarColor : MonoBehaviour {
 			colorS = PlayerPrefs.GetString("carColor"+mynum, "1,1,1");	
 			string cs = colorS;
 
-			// float.Parse uses the current culture, so on comma-decimal locales "0.5" will not
-			// parse as intended.
-			Vector3 color = new Vector3(float.Parse(cs.Split(","[0])[0].Replace(",", string.Empty)),float.Parse(cs.Split(","[0])[1].Replace(",", string.Empty)),float.Parse(cs.Split(","[0])[2].Replace(",", string.Empty)));
+			// Stored colours always use a dot for decimals, whatever the phone's language.
+			Vector3 color = new Vector3(float.Parse(cs.Split(","[0])[0].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[1].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[2].Replace(",", string.Empty), CultureInfo.InvariantCulture));
 		
 			float alpha = .2f;
 			string decal = string.Empty;
 
 			if(cs.Split(","[0]).Length>3){
-				alpha = float.Parse(cs.Split(","[0])[3].Replace(",", string.Empty));
+				alpha = float.Parse(cs.Split(","[0])[3].Replace(",", string.Empty), CultureInfo.InvariantCulture);
 			
 
 				if(cs.Split(","[0]).Length>4){
@@ -203,13 +203,13 @@ public class CarColor : MonoBehaviour {
 	{
 
 		Debug.Log("setMeshColor(" + go.name + ", " + cs + ", " + car);
-		Vector3 color = new Vector3(float.Parse(cs.Split(","[0])[0].Replace(",", string.Empty)),float.Parse(cs.Split(","[0])[1].Replace(",", string.Empty)),float.Parse(cs.Split(","[0])[2].Replace(",", string.Empty)));
+		Vector3 color = new Vector3(float.Parse(cs.Split(","[0])[0].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[1].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[2].Replace(",", string.Empty), CultureInfo.InvariantCulture));
 		
 		float alpha = .2f;
 		string decal = string.Empty;
 		
 		if(cs.Split(","[0]).Length>3){
-			alpha = float.Parse(cs.Split(","[0])[3].Replace(",", string.Empty));
+			alpha = float.Parse(cs.Split(","[0])[3].Replace(",", string.Empty), CultureInfo.InvariantCulture);
 			
 			if(cs.Split(","[0]).Length>4){
 				decal = cs.Split(","[0])[4].Replace(",", string.Empty);
@@ -261,13 +261,13 @@ public class CarColor : MonoBehaviour {
 	{
 		
 		Debug.Log("setMeshColor(" + go.name + ", " + cs + ", " + car);
-		Vector3 color = new Vector3(float.Parse(cs.Split(","[0])[0].Replace(",", string.Empty)),float.Parse(cs.Split(","[0])[1].Replace(",", string.Empty)),float.Parse(cs.Split(","[0])[2].Replace(",", string.Empty)));
+		Vector3 color = new Vector3(float.Parse(cs.Split(","[0])[0].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[1].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[2].Replace(",", string.Empty), CultureInfo.InvariantCulture));
 		
 		float alpha = .2f;
 		string decal = string.Empty;
 		
 		if(cs.Split(","[0]).Length>3){
-			alpha = float.Parse(cs.Split(","[0])[3].Replace(",", string.Empty));
+			alpha = float.Parse(cs.Split(","[0])[3].Replace(",", string.Empty), CultureInfo.InvariantCulture);
 			
 			if(cs.Split(","[0]).Length>4){
 				// Spaces are also stripped from the decal name here, since strings received over

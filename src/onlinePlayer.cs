@@ -200,7 +200,7 @@ public class onlinePlayer : Photon.PunBehaviour {
 			if(ViewportPosition.z<0)
 				text.text="";
 
-			// A car held at exactly this position for 2.5 seconds is destroyed on this client.
+			// A car held at exactly this position for 2.5 seconds on end is destroyed on this client.
 			if(transform.position.y==10.5f)
 			{
 			if(transform.position.z==437.5f)
@@ -212,7 +212,9 @@ public class onlinePlayer : Photon.PunBehaviour {
 						Destroy(transform.gameObject);
 					}
 				}
+				else freezedDelay=2.5f;
 			}
+			else freezedDelay=2.5f;
 			// calleddestroy keeps this to one RPC, not one every frame after the owner leaves.
 			if (!view.isOwnerActive&&calleddestroy==false)
 			{

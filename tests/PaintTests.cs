@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -119,8 +120,20 @@ public class PaintTests : SceneTest
 
 		shop.purchaseDecals(flamesButton.gameObject);
 		Assert.Equal(100, PlayerPrefs.GetInt("coinsSpend"));
-		shop.purchaseDecals(flamesButton.gameObject);
-		EngineHost.Frames(10);
+		// A phone set to a comma-decimal language still reads the stored 0.5 as a half.
+		CultureInfo before = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			shop.purchaseDecals(flamesButton.gameObject);
+			EngineHost.Frames(10);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = before;
+		}
 		AssertPaint(body, 0.5f, 0.5f, 0.5f, 0.2f);
 		Assert.Same(flames, Decal(body));
 
