@@ -14,7 +14,7 @@ public class GUIsize : MonoBehaviour
 		{
 			// Keeps the inset origin, and width and height are a tenth of screen width times the
 			// multipliers, e.g. 1280 wide gives 128 by 128.
-			this.guiSprite.pixelInset = new Rect(this.guiSprite.pixelInset.x, this.guiSprite.pixelInset.y, (float)(Screen.width / 10) * this.sizeXMultiplier, (float)(Screen.width / 10) * this.sizeYMultiplier);
+			this.guiSprite.pixelInset = new Rect(this.guiSprite.pixelInset.x, this.guiSprite.pixelInset.y, Screen.width / 10 * this.sizeXMultiplier, Screen.width / 10 * this.sizeYMultiplier);
 		}
 		if (this.GetComponent<GUIText>())
 		{

@@ -36,8 +36,8 @@ public class HBBack : MonoBehaviour
 		}
 		GUI.depth = 4;
 		GUI.color = new Color(0f, 0f, 0f, 0f);
-		this.pos = new Vector2((float)Screen.width * 0.66f, (float)Screen.height * 0.09f);
-		this.size = new Vector2((float)Screen.width * 0.15f, (float)Screen.height * 0.06f);
+		this.pos = new Vector2(Screen.width * 0.66f, Screen.height * 0.09f);
+		this.size = new Vector2(Screen.width * 0.15f, Screen.height * 0.06f);
 		// Width follows the fill: at 0.5 on a 1000-wide screen the bar is 75 pixels.
 		GUI.DrawTexture(new Rect(this.pos.x, this.pos.y, this.size.x * HBBack.barDisplay, this.size.y), this.emptyTex, ScaleMode.StretchToFill, true, 0f);
 		// When full, clamp to 0.99 so EndGameScript's equality check matches, flag the bust and

@@ -13,8 +13,8 @@ public class HBFull : MonoBehaviour
 	{
 		GUI.depth = 5;
 		GUI.color = new Color(0f, 0f, 0f, 0f);
-		this.pos = new Vector2((float)Screen.width * 0.66f, (float)Screen.height * 0.09f);
-		this.size = new Vector2((float)Screen.width * 0.15f, (float)Screen.height * 0.06f);
+		this.pos = new Vector2(Screen.width * 0.66f, Screen.height * 0.09f);
+		this.size = new Vector2(Screen.width * 0.15f, Screen.height * 0.06f);
 		GUI.DrawTexture(new Rect(this.pos.x, this.pos.y, this.size.x, this.size.y), this.fullTex, ScaleMode.StretchToFill, true, 0f);
 	}
 }

@@ -13,8 +13,8 @@ public class HBIcon : MonoBehaviour
 	private void OnGUI()
 	{
 		GUI.depth = 3;
-		this.pos = new Vector2((float)Screen.width * 0.77f, (float)Screen.height * 0.07f);
-		this.size = new Vector2((float)Screen.width * 0.1f, (float)Screen.height * 0.1f);
+		this.pos = new Vector2(Screen.width * 0.77f, Screen.height * 0.07f);
+		this.size = new Vector2(Screen.width * 0.1f, Screen.height * 0.1f);
 		GUI.DrawTexture(new Rect(this.pos.x, this.pos.y, this.size.x, this.size.y), this.iconTex, ScaleMode.ScaleToFit, true, 0f);
 	}
 }

@@ -14,11 +14,11 @@ public class ScoreScript : MonoBehaviour
 		// Offline shows the local static count. Online shows the Photon player score.
 		if (!PhotonNetwork.connected)
 		{
-			this.GetComponent<GUIText>().text = ScoreScript.scoreCount.ToString() ?? "";
+			this.GetComponent<GUIText>().text = ScoreScript.scoreCount.ToString();
 		}
 		else
 		{
-			this.GetComponent<GUIText>().text = PhotonNetwork.player.GetScore().ToString() ?? "";
+			this.GetComponent<GUIText>().text = PhotonNetwork.player.GetScore().ToString();
 		}
 	}
 }

@@ -17,11 +17,11 @@ public class ScoreScriptNewUI : MonoBehaviour
 		ScoreScriptNewUI.scoreCount = ScoreScript.scoreCount;
 		if (!PhotonNetwork.connected)
 		{
-			this.GetComponent<Text>().text = ScoreScriptNewUI.scoreCount.ToString() ?? "";
+			this.GetComponent<Text>().text = ScoreScriptNewUI.scoreCount.ToString();
 		}
 		else
 		{
-			this.GetComponent<Text>().text = PhotonNetwork.player.GetScore().ToString() ?? "";
+			this.GetComponent<Text>().text = PhotonNetwork.player.GetScore().ToString();
 		}
 	}
 }

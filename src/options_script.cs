@@ -39,15 +39,15 @@ public class options_script : MonoBehaviour
 		GUI.depth = 1;
 		this.boxStyle.alignment = TextAnchor.MiddleCenter;
 		this.guiOptions = base.transform.GetComponent<GUITexture>();
-		this.guiOptions.pixelInset = new Rect(this.guiOptions.pixelInset.x, this.guiOptions.pixelInset.y, (float)(Screen.width / 16), (float)(Screen.width / 16));
+		this.guiOptions.pixelInset = new Rect(this.guiOptions.pixelInset.x, this.guiOptions.pixelInset.y, Screen.width / 16, Screen.width / 16);
 		// Moving the center back by half the size leaves the rect centred on (w/2, h/3), e.g.
 		// (640, 240) on 1280x720.
-		this.titleRect = new Rect((float)(Screen.width / 2), (float)Screen.height / 3f, (float)(Screen.width / 5), (float)(Screen.height / 10));
+		this.titleRect = new Rect(Screen.width / 2, Screen.height / 3f, Screen.width / 5, Screen.height / 10);
 		this.titleRect.center = new Vector2(this.titleRect.center.x - this.titleRect.width / 2f, this.titleRect.center.y - this.titleRect.height / 2f);
-		this.resumeRect = new Rect((float)(Screen.width / 2), (float)Screen.height / 2.4f, (float)(Screen.width / 5), (float)(Screen.height / 10));
+		this.resumeRect = new Rect(Screen.width / 2, Screen.height / 2.4f, Screen.width / 5, Screen.height / 10);
 		this.resumeRect.center = new Vector2(this.resumeRect.center.x - this.resumeRect.width / 2f, this.resumeRect.center.y - this.resumeRect.height / 2f);
 		// Placed one button height below resume.
-		this.returnToMenuRect = new Rect((float)(Screen.width / 2), (float)Screen.height / 2.4f + this.resumeRect.height, (float)(Screen.width / 5), (float)(Screen.height / 10));
+		this.returnToMenuRect = new Rect(Screen.width / 2, Screen.height / 2.4f + this.resumeRect.height, Screen.width / 5, Screen.height / 10);
 		this.returnToMenuRect.center = new Vector2(this.returnToMenuRect.center.x - this.returnToMenuRect.width / 2f, this.returnToMenuRect.center.y - this.returnToMenuRect.height / 2f);
 	}
 
