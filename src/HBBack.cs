@@ -9,16 +9,16 @@ public class HBBack : MonoBehaviour
 	public Texture2D emptyTex;
 	public Vector2 pos = new Vector2(20f, 40f);
 	public Vector2 size = new Vector2(60f, 20f);
-	private Drivetrain DT;
+	private Drivetrain drivetrain;
 
 	private void Start()
 	{
 		// Reset on scene start so each round begins empty.
 		HBBack.barDisplay = 0f;
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Car");
-		if (gameObject != null)
+		GameObject car = GameObject.FindGameObjectWithTag("Car");
+		if (car != null)
 		{
-			this.DT = gameObject.transform.GetComponent<Drivetrain>();
+			this.drivetrain = car.transform.GetComponent<Drivetrain>();
 		}
 	}
 
@@ -26,13 +26,13 @@ public class HBBack : MonoBehaviour
 	{
 		// Offline the tagged car gives the drivetrain. Online it comes from myCar once that car
 		// exists.
-		if (GameManagerMultiplayer.myCar == null && this.DT == null)
+		if (GameManagerMultiplayer.myCar == null && this.drivetrain == null)
 		{
 			return;
 		}
-		if (this.DT == null)
+		if (this.drivetrain == null)
 		{
-			this.DT = GameManagerMultiplayer.myCar.transform.GetComponent<Drivetrain>();
+			this.drivetrain = GameManagerMultiplayer.myCar.transform.GetComponent<Drivetrain>();
 		}
 		GUI.depth = 4;
 		GUI.color = new Color(0f, 0f, 0f, 0f);
@@ -46,7 +46,7 @@ public class HBBack : MonoBehaviour
 		{
 			HBBack.barDisplay = 0.99f;
 			RespawnManager.busted = true;
-			this.DT.enabled = false;
+			this.drivetrain.enabled = false;
 		}
 	}
 }

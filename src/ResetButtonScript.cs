@@ -2,29 +2,29 @@ using UnityEngine;
 
 public class ResetButtonScript : MonoBehaviour
 {
-	private RespawnManager RSM;
+	private RespawnManager respawnManager;
 
 	private void Start()
 	{
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Car");
+		GameObject car = GameObject.FindGameObjectWithTag("Car");
 		// Offline only. Online, Update takes the respawn manager from myCar.
-		if (gameObject != null && !PhotonNetwork.connected)
+		if (car != null && !PhotonNetwork.connected)
 		{
-			this.RSM = gameObject.GetComponent<RespawnManager>();
+			this.respawnManager = car.GetComponent<RespawnManager>();
 		}
 	}
 
 	private void Update()
 	{
-		if (GameManagerMultiplayer.myCar != null && this.RSM == null)
+		if (GameManagerMultiplayer.myCar != null && this.respawnManager == null)
 		{
-			this.RSM = GameManagerMultiplayer.myCar.GetComponent<RespawnManager>();
+			this.respawnManager = GameManagerMultiplayer.myCar.GetComponent<RespawnManager>();
 		}
 	}
 
 	private void OnMouseDown()
 	{
 		// The coroutine runs on the RespawnManager, so it belongs to the car.
-		this.RSM.StartCoroutine("TiltMonitor");
+		this.respawnManager.StartCoroutine("TiltMonitor");
 	}
 }

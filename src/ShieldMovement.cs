@@ -9,11 +9,11 @@ public class ShieldMovement : MonoBehaviour {
 	Vector3 downHeight = new Vector3 (0, -1, 0);
 	Vector3 upTarget;
 	Vector3 downTarget;
-	CarDamage CD;
+	CarDamage carDamage;
 
 
 	void Start(){
-		CD = GameObject.FindGameObjectWithTag ("Car").GetComponent <CarDamage>();
+		carDamage = GameObject.FindGameObjectWithTag ("Car").GetComponent <CarDamage>();
 		startHeight = transform.localPosition;
 		upTarget = startHeight + upHeight;
 		downTarget = startHeight + downHeight;
@@ -34,7 +34,7 @@ public class ShieldMovement : MonoBehaviour {
 			if (HBBack.barDisplay < 0){
 				HBBack.barDisplay = 0;
 			}
-			CD.IncreasePower ();
+			carDamage.IncreasePower ();
 			Destroy (gameObject);
 		}
 	}

@@ -8,7 +8,7 @@ public class options_script : MonoBehaviour
 	private Rect resumeRect;
 	private Rect returnToMenuRect;
 	private GameObject ctrlArrows;
-	private CarDynamics CD;
+	private CarDynamics carDynamics;
 	/// <summary>
 	/// Static, so it outlives this object. Start clears it and timeScale so a reloaded scene starts
 	/// unpaused.
@@ -20,13 +20,13 @@ public class options_script : MonoBehaviour
 	{
 		options_script.paused = false;
 		Time.timeScale = 1f;
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Car");
-		if (gameObject != null)
+		GameObject car = GameObject.FindGameObjectWithTag("Car");
+		if (car != null)
 		{
-			this.CD = gameObject.GetComponent<CarDynamics>();
+			this.carDynamics = car.GetComponent<CarDynamics>();
 			this.ctrlArrows = GameObject.Find("ControlArrows");
 			// With axis control the on-screen arrows are hidden.
-			if (this.CD.controller.ToString() == "axis")
+			if (this.carDynamics.controller.ToString() == "axis")
 			{
 				this.ctrlArrows.SetActive(false);
 			}
@@ -60,9 +60,9 @@ public class options_script : MonoBehaviour
 		{
 			yield return null;
 		}
-		this.CD = GameManagerMultiplayer.myCar.GetComponent<CarDynamics>();
+		this.carDynamics = GameManagerMultiplayer.myCar.GetComponent<CarDynamics>();
 		this.ctrlArrows = GameObject.Find("ControlArrows");
-		if (this.CD.controller.ToString() == "axis")
+		if (this.carDynamics.controller.ToString() == "axis")
 		{
 			this.ctrlArrows.SetActive(false);
 		}
