@@ -127,17 +127,17 @@ public class CarColor : MonoBehaviour {
 			string cs = colorS;
 
 			// Stored colours always use a dot for decimals, whatever the phone's language.
-			Vector3 color = new Vector3(float.Parse(cs.Split(","[0])[0].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[1].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[2].Replace(",", string.Empty), CultureInfo.InvariantCulture));
+			Vector3 color = new Vector3(float.Parse(cs.Split(',')[0], CultureInfo.InvariantCulture),float.Parse(cs.Split(',')[1], CultureInfo.InvariantCulture),float.Parse(cs.Split(',')[2], CultureInfo.InvariantCulture));
 		
 			float alpha = .2f;
 			string decal = string.Empty;
 
-			if(cs.Split(","[0]).Length>3){
-				alpha = float.Parse(cs.Split(","[0])[3].Replace(",", string.Empty), CultureInfo.InvariantCulture);
+			if(cs.Split(',').Length>3){
+				alpha = float.Parse(cs.Split(',')[3], CultureInfo.InvariantCulture);
 			
 
-				if(cs.Split(","[0]).Length>4){
-				decal = cs.Split(","[0])[4].Replace(",", string.Empty);
+				if(cs.Split(',').Length>4){
+				decal = cs.Split(',')[4];
 				}
 			}
 
@@ -153,8 +153,7 @@ public class CarColor : MonoBehaviour {
 			{
 				// Every vertex gets the same colour, with alpha carrying the finish value read by
 				// the material.
-				Color col = new Color(color.x,color.y,color.z,alpha);
-				colors[j] = col;
+				colors[j] = new Color(color.x,color.y,color.z,alpha);
 				j++;
 			}
 			m.colors = colors;
@@ -203,16 +202,16 @@ public class CarColor : MonoBehaviour {
 	{
 
 		Debug.Log("setMeshColor(" + go.name + ", " + cs + ", " + car);
-		Vector3 color = new Vector3(float.Parse(cs.Split(","[0])[0].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[1].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[2].Replace(",", string.Empty), CultureInfo.InvariantCulture));
+		Vector3 color = new Vector3(float.Parse(cs.Split(',')[0], CultureInfo.InvariantCulture),float.Parse(cs.Split(',')[1], CultureInfo.InvariantCulture),float.Parse(cs.Split(',')[2], CultureInfo.InvariantCulture));
 		
 		float alpha = .2f;
 		string decal = string.Empty;
 		
-		if(cs.Split(","[0]).Length>3){
-			alpha = float.Parse(cs.Split(","[0])[3].Replace(",", string.Empty), CultureInfo.InvariantCulture);
+		if(cs.Split(',').Length>3){
+			alpha = float.Parse(cs.Split(',')[3], CultureInfo.InvariantCulture);
 			
-			if(cs.Split(","[0]).Length>4){
-				decal = cs.Split(","[0])[4].Replace(",", string.Empty);
+			if(cs.Split(',').Length>4){
+				decal = cs.Split(',')[4];
 			}
 		}
 		
@@ -226,8 +225,7 @@ public class CarColor : MonoBehaviour {
 			int j=0;
 			while(j<m.vertexCount)
 			{
-				Color col = new Color(color.x,color.y,color.z,alpha);
-				colors[j] = col;
+				colors[j] = new Color(color.x,color.y,color.z,alpha);
 				j++;
 			}
 			m.colors = colors;
@@ -261,18 +259,18 @@ public class CarColor : MonoBehaviour {
 	{
 		
 		Debug.Log("setMeshColor(" + go.name + ", " + cs + ", " + car);
-		Vector3 color = new Vector3(float.Parse(cs.Split(","[0])[0].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[1].Replace(",", string.Empty), CultureInfo.InvariantCulture),float.Parse(cs.Split(","[0])[2].Replace(",", string.Empty), CultureInfo.InvariantCulture));
+		Vector3 color = new Vector3(float.Parse(cs.Split(',')[0], CultureInfo.InvariantCulture),float.Parse(cs.Split(',')[1], CultureInfo.InvariantCulture),float.Parse(cs.Split(',')[2], CultureInfo.InvariantCulture));
 		
 		float alpha = .2f;
 		string decal = string.Empty;
 		
-		if(cs.Split(","[0]).Length>3){
-			alpha = float.Parse(cs.Split(","[0])[3].Replace(",", string.Empty), CultureInfo.InvariantCulture);
+		if(cs.Split(',').Length>3){
+			alpha = float.Parse(cs.Split(',')[3], CultureInfo.InvariantCulture);
 			
-			if(cs.Split(","[0]).Length>4){
+			if(cs.Split(',').Length>4){
 				// Spaces are also stripped from the decal name here, since strings received over
 				// the network may contain them.
-				decal = cs.Split(","[0])[4].Replace(",", string.Empty).Replace(" ",string.Empty);
+				decal = cs.Split(',')[4].Replace(" ",string.Empty);
 			}
 		}
 		
@@ -286,8 +284,7 @@ public class CarColor : MonoBehaviour {
 			int j=0;
 			while(j<m.vertexCount)
 			{
-				Color col = new Color(color.x,color.y,color.z,alpha);
-				colors[j] = col;
+				colors[j] = new Color(color.x,color.y,color.z,alpha);
 				j++;
 			}
 			m.colors = colors;
