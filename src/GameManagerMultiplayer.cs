@@ -14,7 +14,7 @@ public class GameManagerMultiplayer : MonoBehaviour {
 	public static GameObject myCar;
 	public static int showads;
 	// The ordinal suffix for each place a race score can reach, e.g. 2 gives "nd".
-	public static string[] prefijos={"th","st","nd","rd","th","th","th","th","th","th","th","th","th","th","th","th","th","th","th","th","th"};
+	public static string[] ordinalSuffixes={"th","st","nd","rd","th","th","th","th","th","th","th","th","th","th","th","th","th","th","th","th","th"};
 	public GameMode gameMode;
 
 	void Awake () {

@@ -6,7 +6,7 @@ public class ShadowUpdateScript : MonoBehaviour
 
     private Color shadowColor;
 
-    private float halfAlpha = 1f;
+    private float inverseParentAlpha = 1f;
 
     void Start()
     {
@@ -20,8 +20,8 @@ public class ShadowUpdateScript : MonoBehaviour
         this.GetComponent<GUIText>().text = this.transform.parent.GetComponent<GUIText>().text;
         this.GetComponent<GUIText>().fontSize = this.transform.parent.GetComponent<GUIText>().fontSize;
         // Net alpha is parent alpha squared times the shadow's start alpha: 0.5 and 0.8 give 0.2.
-        halfAlpha = 1f / this.transform.parent.GetComponent<GUIText>().color.a;
-        colorUpdate.a = this.transform.parent.GetComponent<GUIText>().color.a * shadowColor.a / halfAlpha;
+        inverseParentAlpha = 1f / this.transform.parent.GetComponent<GUIText>().color.a;
+        colorUpdate.a = this.transform.parent.GetComponent<GUIText>().color.a * shadowColor.a / inverseParentAlpha;
         this.GetComponent<GUIText>().color = colorUpdate;
     }
 }

@@ -27,7 +27,7 @@ public class onlinePlayer : Photon.PunBehaviour {
 	float freezedDelay=2.5f;
 	public bool infected;
 
-	RectTransform RT;
+	RectTransform labelRect;
 
 	// Use this for initialization
 	void Start () {
@@ -35,7 +35,7 @@ public class onlinePlayer : Photon.PunBehaviour {
 		view=GetComponent<PhotonView>();
 		oldscore=ScoreExtensions.GetScore(view.owner);
 		// text is assigned in OnPhotonInstantiate, which must run before this.
-		RT=text.rectTransform;
+		labelRect=text.rectTransform;
 		CanvasRect=GameObject.Find("Canvas").GetComponent<RectTransform>();
 	}
 
@@ -157,17 +157,16 @@ public class onlinePlayer : Photon.PunBehaviour {
 
 		if(carNameText!=null)
 		{
-			Vector2 ScreenPoints=WorldObject_ScreenPosition;
 			// The own label eases 10% per frame, while remote labels nearly snap at 99%.
 			if(view.isMine)
-				RT.anchoredPosition=Vector2.Lerp(RT.anchoredPosition,ScreenPoints,0.1f);
+				labelRect.anchoredPosition=Vector2.Lerp(labelRect.anchoredPosition,WorldObject_ScreenPosition,0.1f);
 			else
-				RT.anchoredPosition=Vector2.Lerp(RT.anchoredPosition,ScreenPoints,0.99f);
+				labelRect.anchoredPosition=Vector2.Lerp(labelRect.anchoredPosition,WorldObject_ScreenPosition,0.99f);
 
 			if(GameManagerMultiplayer.instance.gameMode==GameManagerMultiplayer.GameMode.CheckPointRace)
 			{
-				// prefijos needs an entry for every score a player can reach.
-				if(LeaderboardHL.showed) text.text=""+ScoreExtensions.GetScore(view.owner)+GameManagerMultiplayer.prefijos[ScoreExtensions.GetScore(view.owner)]+":"+view.owner.name;
+				// ordinalSuffixes needs an entry for every score a player can reach.
+				if(LeaderboardHL.showed) text.text=""+ScoreExtensions.GetScore(view.owner)+GameManagerMultiplayer.ordinalSuffixes[ScoreExtensions.GetScore(view.owner)]+":"+view.owner.name;
 				else text.text=""+view.owner.name;
 			}
 			else if(GameManagerMultiplayer.instance.gameMode==GameManagerMultiplayer.GameMode.Zombie)

@@ -18,12 +18,12 @@ public class panelmove : MonoBehaviour {
 	/// Steps left by a tenth of the starting distance every 0.033 s. From x=10 to 0 that is 10
 	/// steps of 1. It does nothing if x is already at or left of the target.
 	/// </summary>
-	IEnumerator goMoveNext(float go)
+	IEnumerator goMoveNext(float target)
 	{
-		float speed=Mathf.Abs(transform.position.x-go);
-		while(transform.position.x>go)
+		float distance=Mathf.Abs(transform.position.x-target);
+		while(transform.position.x>target)
 		{
-			transform.position=new Vector3(transform.position.x-speed*0.1f,transform.position.y,transform.position.z);
+			transform.position=new Vector3(transform.position.x-distance*0.1f,transform.position.y,transform.position.z);
 			yield return new WaitForSeconds(0.033f);
 		}
 	}
@@ -31,12 +31,12 @@ public class panelmove : MonoBehaviour {
 	/// <summary>
 	/// Mirror of goMoveNext, moving right.
 	/// </summary>
-	IEnumerator goMovePrev(float go)
+	IEnumerator goMovePrev(float target)
 	{
-		float speed=Mathf.Abs(transform.position.x-go);
-		while(transform.position.x<go)
+		float distance=Mathf.Abs(transform.position.x-target);
+		while(transform.position.x<target)
 		{
-			transform.position=new Vector3(transform.position.x-(-1*speed)*0.1f,transform.position.y,transform.position.z);
+			transform.position=new Vector3(transform.position.x+distance*0.1f,transform.position.y,transform.position.z);
 			yield return new WaitForSeconds(0.033f);
 		}
 	}

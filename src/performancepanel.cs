@@ -88,48 +88,48 @@ public class performancepanel : MonoBehaviour {
 				{
 					buttons[i].interactable=true;
 					
-					UnityEngine.UI.ColorBlock cb2=new UnityEngine.UI.ColorBlock();
-					cb2.normalColor=new Color(0.5f,0.5f,0.5f,1);
-					cb2.colorMultiplier=1;
-					cb2.highlightedColor=new Color(1,1,1,1);
-					cb2.disabledColor=new Color(1,1,1,1);
-					cb2.pressedColor=new Color(1,1,1,0.8f);
+					UnityEngine.UI.ColorBlock colors=new UnityEngine.UI.ColorBlock();
+					colors.normalColor=new Color(0.5f,0.5f,0.5f,1);
+					colors.colorMultiplier=1;
+					colors.highlightedColor=new Color(1,1,1,1);
+					colors.disabledColor=new Color(1,1,1,1);
+					colors.pressedColor=new Color(1,1,1,0.8f);
 					
-					buttons[i].colors=cb2;
+					buttons[i].colors=colors;
 					
 				}
 				else if(value==i+1)
 				{
 					buttons[i].interactable=true;
-					UnityEngine.UI.ColorBlock cb2=new UnityEngine.UI.ColorBlock();
-					cb2.normalColor=new Color(1f,1f,1f,1);
-					cb2.colorMultiplier=1;
-					cb2.highlightedColor=new Color(0.8f,0.8f,0.8f,1);
-					cb2.disabledColor=new Color(1,1,1,1);
-					cb2.pressedColor=new Color(1,1,1,0.8f);
-					buttons[i].colors=cb2;
+					UnityEngine.UI.ColorBlock colors=new UnityEngine.UI.ColorBlock();
+					colors.normalColor=new Color(1f,1f,1f,1);
+					colors.colorMultiplier=1;
+					colors.highlightedColor=new Color(0.8f,0.8f,0.8f,1);
+					colors.disabledColor=new Color(1,1,1,1);
+					colors.pressedColor=new Color(1,1,1,0.8f);
+					buttons[i].colors=colors;
 				}
 				else if(value>i+1)
 				{
 					buttons[i].interactable=false;
-					UnityEngine.UI.ColorBlock cb2=new UnityEngine.UI.ColorBlock();
-					cb2.normalColor=new Color(1,1,1,1);
-					cb2.colorMultiplier=1;
-					cb2.highlightedColor=new Color(1,1,1,1);
-					cb2.disabledColor=new Color(1,1,1,1);
-					cb2.pressedColor=new Color(1,1,1,0.8f);
-					buttons[i].colors=cb2;
+					UnityEngine.UI.ColorBlock colors=new UnityEngine.UI.ColorBlock();
+					colors.normalColor=new Color(1,1,1,1);
+					colors.colorMultiplier=1;
+					colors.highlightedColor=new Color(1,1,1,1);
+					colors.disabledColor=new Color(1,1,1,1);
+					colors.pressedColor=new Color(1,1,1,0.8f);
+					buttons[i].colors=colors;
 				}
 				else
 				{
 					buttons[i].interactable=false;
-					UnityEngine.UI.ColorBlock cb2=new UnityEngine.UI.ColorBlock();
-					cb2.normalColor=new Color(1,1,1,1);
-					cb2.disabledColor=new Color(0,0,0,0);
-					cb2.colorMultiplier=1;
-					cb2.highlightedColor=new Color(1,1,1,1);
-					cb2.pressedColor=new Color(1,1,1,0.8f);
-					buttons[i].colors=cb2;
+					UnityEngine.UI.ColorBlock colors=new UnityEngine.UI.ColorBlock();
+					colors.normalColor=new Color(1,1,1,1);
+					colors.disabledColor=new Color(0,0,0,0);
+					colors.colorMultiplier=1;
+					colors.highlightedColor=new Color(1,1,1,1);
+					colors.pressedColor=new Color(1,1,1,0.8f);
+					buttons[i].colors=colors;
 				}
 				
 			}

@@ -7,20 +7,20 @@ public class zombieResults : MonoBehaviour {
 	public GameObject resultPanel;
 	public static bool showResults=false;
 	public static bool zombiesWin;
-	PlayerInfo pi;
+	PlayerInfo playerInfo;
 
 	void Start () {
 		// The panel starts hidden unless showResults was set before this scene loaded.
 		if(!showResults)resultPanel.SetActive(false);
-		pi=GetComponentInParent<PlayerInfo>();
+		playerInfo=GetComponentInParent<PlayerInfo>();
 	}
 	
 	void Update () {
-		if(pi.nameText!=null)
+		if(playerInfo.nameText!=null)
 		{
 			for(int i=0;i<PhotonNetwork.playerList.Length;i++)
 			{
-				if(PhotonNetwork.playerList[i].name==pi.nameText.text)
+				if(PhotonNetwork.playerList[i].name==playerInfo.nameText.text)
 				{
 					string s=string.Empty;
 					if(PhotonNetwork.playerList[i].customProperties["IF"]!=null)
